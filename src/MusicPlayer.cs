@@ -1,0 +1,90 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace GalaxyHopper
+{
+    /// <summary>
+    /// Plays files from the Resources folder beside the executable through aygshell. Both play
+    /// methods stop the previous sound first, so only one sound or loop is active at a time.
+    /// </summary>
+    public class MusicPlayer : IDisposable
+    {
+        private const int SND_SCOPE_PROCESS = 0x00000001;
+
+        [DllImport("aygshell.dll")]
+        private static extern uint SndOpen(string pszSoundFile, ref IntPtr phSound);
+        [DllImport("aygshell.dll")]
+        private static extern uint SndPlayAsync(IntPtr hSound, uint dwFlags);
+        [DllImport("aygshell.dll")]
+        private static extern uint SndClose(IntPtr hSound);
+        [DllImport("aygshell.dll")]
+        private static extern uint SndStop(int SoundScope, IntPtr hSound);
+        [DllImport("aygshell.dll")]
+        private static extern uint SndPlaySync(string pszSoundFile, uint dwFlags);
+
+        private string mySoundLocation = string.Empty;
+        private IntPtr mySound = IntPtr.Zero;
+        private System.Threading.Thread myThread = null;
+
+        public string SoundLocation
+        {
+            get { return mySoundLocation; }
+            set { mySoundLocation = value; }
+        }
+
+        public void PlayLooping(string file)
+        {
+            Stop();
+
+            this.mySoundLocation = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            this.mySoundLocation += @"\Resources\" + file;
+
+            // SndPlaySync blocks until the file ends, so the loop runs on its own thread and
+            // repeats until Stop aborts it.
+            myThread = new System.Threading.Thread(delegate()
+            {
+                while (true)
+                {
+                    SndPlaySync(this.mySoundLocation, 0);
+                }
+            });
+            myThread.Start (); 
+        }
+
+        public void Play(string file)
+        {
+            Stop();
+
+            this.mySoundLocation = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            this.mySoundLocation += @"\Resources\" + file;
+
+            // Return codes are ignored. If opening fails, mySound may stay zero, and Stop then
+            // skips closing it.
+            SndOpen(this.mySoundLocation, ref mySound);
+            SndPlayAsync(mySound, 0);
+        }
+
+        public void Stop()
+        {
+            if (myThread != null)
+            {
+                // The process-wide stop ends the sound the loop thread is playing.
+                SndStop(SND_SCOPE_PROCESS, IntPtr.Zero);
+                myThread.Abort();
+                myThread = null;
+            }
+            if (mySound != IntPtr.Zero)
+            {
+                SndStop(SND_SCOPE_PROCESS, IntPtr.Zero);
+                SndClose(mySound);
+                // Resetting the handle lets Stop be called repeatedly.
+                mySound = IntPtr.Zero;
+            }
+        }
+
+        public void Dispose()
+        {
+            Stop();
+        }
+    }
+}
