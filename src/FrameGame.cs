@@ -168,7 +168,7 @@ namespace GalaxyHopper {
 			
 			WaveMan.update(dt);
 			
-			// Only a SHIP in centre cell (2,2) while NONE wins, so the finish sound plays once.
+			// Only a UFO in centre cell (2,2) while NONE wins, so the finish sound plays once.
 			foreach(Object o in objects) {
 
 				if(o.update(dt)) {
@@ -177,7 +177,7 @@ namespace GalaxyHopper {
 				}
 
 				// check if level won
-				if(o.type == ObjectType.SHIP && o.curCellX == 2 && o.curCellY == 2 && levelDone == LevelDoneMode.NONE) {
+				if(o.type == ObjectType.UFO && o.curCellX == 2 && o.curCellY == 2 && levelDone == LevelDoneMode.NONE) {
 					gameOverCtr = 0;
 					levelDone = LevelDoneMode.DONE;
 					SoundPlayer.play("finish.wav");
@@ -196,7 +196,7 @@ namespace GalaxyHopper {
 			OpenGL.drawImage(texQuit, new Vector2(780, 20), 40, 40, 0);
 			
 			foreach(Object o in objects) {
-				if(o.type == ObjectType.SHIP)
+				if(o.type == ObjectType.UFO)
 					OpenGL.drawImage(texUfo, o.getRealPos(), 96 * (1 - gameOverCtr), 96 * (1 - gameOverCtr), 0);
 				else if(o.type == ObjectType.ROCK)
 					OpenGL.drawImage(texRock[o.rockType], o.getRealPos(), 96, 96, o.ang);

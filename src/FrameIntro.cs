@@ -1,4 +1,5 @@
 using Silvermoon.OpenGL;
+using Native = Silvermoon.OpenGL.Native;
 
 namespace GalaxyHopper
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GalaxyHopper;
-using GalaxyHopper.Music;
 using Silvermoon.OpenGL;
 using Silvermoon.OpenGL.Native;
 
@@ -116,7 +115,7 @@ namespace GalaxyHopper
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.AutoScroll = true;
-			this.ClientSize = new System.Drawing.Size(240, 320);
+			this.ClientSize = new System.Drawing.Size(480, 800);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Location = new System.Drawing.Point(0, 0);
 			this.MinimizeBox = false;

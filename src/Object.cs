@@ -5,7 +5,7 @@ namespace GalaxyHopper
     /// <summary>
     /// A piece on the grid. Cells are 96 pixels wide, and cell (0,0) is centred at (308, 48).
     /// </summary>
-    class Object
+    partial class Object
     {
         // generics
         public ObjectType type;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Silvermoon.OpenGL;
+using Native = Silvermoon.OpenGL.Native;
 
 namespace GalaxyHopper
 {

@@ -1,6 +1,7 @@
 using System;
 
 using Silvermoon.OpenGL;
+using Native = Silvermoon.OpenGL.Native;
 
 namespace GalaxyHopper
 {

@@ -1,0 +1,24 @@
+namespace GalaxyHopper
+{
+    /// <summary>
+    /// A point in the 800x480 landscape space. A class, not a struct: CamSetting.copy writes into
+    /// a shared focus field by field.
+    /// </summary>
+    class Vector2
+    {
+        public float x;
+        public float y;
+
+        public Vector2(float x, float y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        public Vector2(Vector2 v)
+        {
+            this.x = v.x;
+            this.y = v.y;
+        }
+    }
+}
