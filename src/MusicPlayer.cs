@@ -36,7 +36,7 @@ namespace GalaxyHopper
         {
             Stop();
 
-            this.mySoundLocation = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            this.mySoundLocation = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             this.mySoundLocation += @"\Resources\" + file;
 
             // SndPlaySync blocks until the file ends, so the loop runs on its own thread and
@@ -55,7 +55,7 @@ namespace GalaxyHopper
         {
             Stop();
 
-            this.mySoundLocation = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            this.mySoundLocation = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             this.mySoundLocation += @"\Resources\" + file;
 
             // Return codes are ignored. If opening fails, mySound may stay zero, and Stop then

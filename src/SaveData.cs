@@ -28,7 +28,7 @@ namespace GalaxyHopper
         /// </summary>
         public static void load()
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             path += @"\Resources\settings.txt";
 
             System.IO.TextReader tr;
@@ -66,7 +66,7 @@ namespace GalaxyHopper
         /// </summary>
         public static void save()
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             path += @"\Resources\settings.txt";
 
             System.IO.TextWriter tw = new System.IO.StreamWriter(path);

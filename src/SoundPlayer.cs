@@ -60,7 +60,7 @@ namespace GalaxyHopper {
             if (Globals.doSound) {
                 // Loads the file from the Resources folder next to the executable, not from
                 // embedded resources.
-                string strPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Resources\\" + file;
+                string strPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Resources\\" + file;
                 SndOpen(strPath, ref hSound[ptr]);
                 SndPlayAsync(hSound[ptr], 0);
                 ptr = (ptr + 1) % 8;
