@@ -2,7 +2,7 @@ namespace GalaxyHopper
 {
     /// <summary>
     /// A point in the 800x480 landscape space. A class, not a struct: CamSetting.copy writes into
-    /// a shared focus field by field.
+    /// its own focus field by field, so keyframes are not shared.
     /// </summary>
     class Vector2
     {
