@@ -267,7 +267,7 @@ namespace GalaxyHopper {
 					}
 				}
 			}
-			else {
+			else if(levelDone == LevelDoneMode.DONE) {
 				// save level progress here
 				Levels.setLevelDone(curDiff, curLev);
 				// Level 11 is the last of twelve, so the frame fades out instead of loading.

@@ -129,6 +129,10 @@ namespace GalaxyHopper.Tests
                 Assert.True(Levels.getLevelDone(0, 0));
                 Assert.Equal(1, Screen.field(game, "curLev"));
                 Assert.Equal(3, objects(game).Count);
+
+                s.tap(400, 240);
+                Assert.False(Levels.getLevelDone(0, 1));
+                Assert.Equal(1, Screen.field(game, "curLev"));
             }
         }
 
