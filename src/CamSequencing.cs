@@ -60,8 +60,8 @@ namespace GalaxyHopper
 
             CamSetting s1 = null;
             CamSetting s2 = null;
-            // Searches backwards for the latest keyframe already reached. Once the last one is
-            // reached, the current setting stays as it was.
+            // Searches backwards for the latest keyframe already reached. Before the first one, or
+            // once the last one is reached, the current setting stays as it was.
             for (int i = l.Count - 1; i >= 0; i--)
             {
                 if (stime >= l[i].startTime)
@@ -78,6 +78,7 @@ namespace GalaxyHopper
                     }
                 }
             }
+            if (s1 == null) return;
 
             float tdif = s2.startTime - s1.startTime;
 

@@ -50,7 +50,8 @@ namespace GalaxyHopper
 
             TextSetting s1 = null;
             TextSetting s2 = null;
-            // Once the last caption is reached, the current text and alpha stay unchanged.
+            // Before the first caption, or once the last one is reached, the current text and
+            // alpha stay unchanged.
             for (int i = l.Count - 1; i >= 0; i--)
             {
                 if (stime >= l[i].startTime)
@@ -67,6 +68,7 @@ namespace GalaxyHopper
                     }
                 }
             }
+            if (s1 == null) return;
 
             float tdif = s2.startTime - s1.startTime;
 

@@ -77,6 +77,9 @@ namespace GalaxyHopper.Tests
             Assert.Equal(25, cam.getCurSetting().focus.y, 3);
             cam.update(100);
             Assert.Equal(2, cam.getCurSetting().zoom, 3);
+            cam.clear();
+            cam.update(10);
+            Assert.Equal(2, cam.getCurSetting().zoom, 3);
         }
 
         [Fact]
@@ -95,6 +98,9 @@ namespace GalaxyHopper.Tests
             text.update(100);
             Assert.Equal("a", text.getCurSetting().text);
             Assert.Equal(0.6f, text.getCurSetting().alpha, 3);
+            text.clear();
+            text.update(10);
+            Assert.Equal("a", text.getCurSetting().text);
         }
 
         [Fact]
