@@ -46,7 +46,7 @@ namespace GalaxyHopper {
             }
             if (!showMsg && msgCtr > 0) {
                 msgCtr -= 0.25f * dt;
-                if (msgCtr < 0) {
+                if (msgCtr <= 0) {
                     msgCtr = 0;
 
                     // After the result box fades, only a valid code leaves the screen. An invalid

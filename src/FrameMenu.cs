@@ -122,14 +122,10 @@ namespace GalaxyHopper {
             }
             if (!showMsg && msgCtr > 0) {
                 msgCtr -= 0.25f * dt;
-                // Once the box has fully faded, curMsg falls back to the demo text. Outside the
-                // demo, closing a message also ends the menu.
-                if (msgCtr < 0) {
+                // Once the box has fully faded, curMsg falls back to the demo text.
+                if (msgCtr <= 0) {
                     msgCtr = 0;
                     curMsg = 0;
-
-                    if (!Globals.isDemo)
-                        wantsToQuit = true;
                 }
             }
 
