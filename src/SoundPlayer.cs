@@ -49,18 +49,23 @@ namespace GalaxyHopper {
         static extern int WCE_PlaySoundBytes(byte[] szSound, IntPtr hMod, int flags);
 
         /// <summary>
-        /// Ring of eight sound handles: ptr wraps modulo 8, so the ninth play2 call reuses slot 0.
+        /// Ring of eight sound handles: ptr wraps modulo 8, so the ninth play2 call closes and reuses
+        /// slot 0.
         /// </summary>
         static IntPtr[] hSound = new IntPtr[8];
         static int ptr = 0;
 
         static private IntPtr hMusic = IntPtr.Zero;
 
+        // The bytes of the sound that play started, pinned while it may still be reading them.
+        static GCHandle playing;
+
         static public void play2(string file) {
             if (Globals.doSound) {
                 // Loads the file from the Resources folder next to the executable, not from
                 // embedded resources.
                 string strPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Resources\\" + file;
+                if (hSound[ptr] != IntPtr.Zero) SndClose(hSound[ptr]);
                 SndOpen(strPath, ref hSound[ptr]);
                 SndPlayAsync(hSound[ptr], 0);
                 ptr = (ptr + 1) % 8;
@@ -70,21 +75,25 @@ namespace GalaxyHopper {
         /// <summary>
         /// Plays the embedded resource named GalaxyHopper.Resources.&lt;fname&gt;. SND_MEMORY makes
         /// PlaySound read the byte array as the wave data, and SND_ASYNC returns before playback
-        /// ends.
+        /// ends, so the bytes stay pinned until the next sound has replaced them.
         /// </summary>
         static public void play(String fname) {
-            Stream assemblyStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("GalaxyHopper.Resources." + fname);
-            if (!Globals.doSound) return;
-            
-            // The whole resource is read into memory for each call.
-            byte[] sound_bytes = new byte[assemblyStream.Length];
-            assemblyStream.Read(sound_bytes, 0, (int)assemblyStream.Length);
-            
-            WCE_PlaySoundBytes(
-              (byte[])sound_bytes,
-              IntPtr.Zero,
-              (int)(Flags.SND_ASYNC |
-              Flags.SND_MEMORY));
+            using (Stream assemblyStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("GalaxyHopper.Resources." + fname)) {
+                if (!Globals.doSound) return;
+
+                // The whole resource is read into memory for each call.
+                byte[] sound_bytes = new byte[assemblyStream.Length];
+                assemblyStream.Read(sound_bytes, 0, (int)assemblyStream.Length);
+
+                GCHandle previous = playing;
+                playing = GCHandle.Alloc(sound_bytes, GCHandleType.Pinned);
+                WCE_PlaySoundBytes(
+                  (byte[])sound_bytes,
+                  IntPtr.Zero,
+                  (int)(Flags.SND_ASYNC |
+                  Flags.SND_MEMORY));
+                if (previous.IsAllocated) previous.Free();
+            }
         }
     }
 }
