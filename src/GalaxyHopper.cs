@@ -22,8 +22,8 @@ namespace GalaxyHopper
 		private System.Windows.Forms.Timer timer1;
 
 		//for timing
-		private float newTickCount = 0;
-		private float oldTickCount = 0;
+		private int newTickCount = 0;
+		private int oldTickCount = 0;
 
 
 		//frames 
@@ -244,12 +244,13 @@ namespace GalaxyHopper
 
 			newTickCount = Environment.TickCount;
 			// Environment.TickCount is in milliseconds, so dt counts hundredths of a second: a 33
-			// ms gap gives dt = 0.33. A gap over 10000 ms (dt > 100) gives dt = 0, so nothing
-			// advances after a long stall.
+			// ms gap gives dt = 0.33. The gap is taken in whole milliseconds, so it stays right when
+			// the counter wraps. A gap over 10000 ms (dt > 100), or a negative one, gives dt = 0, so
+			// nothing advances after a long stall.
 			float dt = (newTickCount - oldTickCount)*0.01f;
 			
 			//clamp in cae of slow framerates
-			if ( dt > 100.0f) dt = 0;
+			if ( dt > 100.0f || dt < 0) dt = 0;
 			oldTickCount = newTickCount;
 
 			DrawGLScene(dt);
