@@ -68,9 +68,10 @@ namespace GalaxyHopper
         {
             if (myThread != null)
             {
-                // The process-wide stop ends the sound the loop thread is playing.
-                SndStop(SND_SCOPE_PROCESS, IntPtr.Zero);
+                // The abort is asked for first, so the loop thread ends as soon as the process-wide
+                // stop returns it from the sound it is playing, instead of starting it again.
                 myThread.Abort();
+                SndStop(SND_SCOPE_PROCESS, IntPtr.Zero);
                 myThread = null;
             }
             if (mySound != IntPtr.Zero)

@@ -84,7 +84,7 @@ namespace GalaxyHopper
                 this.ang += this.angSpeed;
 
                 if (this.ang > 360) this.ang -= 360;
-                if (this.ang < 360) this.ang += 360;
+                if (this.ang < 0) this.ang += 360;
             }
 
             if (this.slideDir != SlideDir.NONE)

@@ -56,7 +56,8 @@ namespace GalaxyHopper
                 t = new Texture();
                 // Textures are embedded resources named "GalaxyHopper.Resources." plus the file
                 // name, so new images must be added as embedded resources.
-                t.LoadFromStream(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("GalaxyHopper.Resources." + name));
+                using (System.IO.Stream s = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("GalaxyHopper.Resources." + name))
+                    t.LoadFromStream(s);
             }
             catch(Silvermoon.OpenGL.Native.OpenGlException e)
             {

@@ -72,8 +72,8 @@ namespace GalaxyHopper {
 		public void update(float dt) {
 			offsetX -= dt * 0.0009f;
 			offsetY += dt * 0.0004f;
-			if(offsetX > 1)
-				offsetX -= 1;
+			if(offsetX < -1)
+				offsetX += 1;
 			if(offsetY > 1)
 				offsetY -= 1;
 		}

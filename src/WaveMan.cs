@@ -39,7 +39,7 @@ namespace GalaxyHopper
             {
                 waveList[i].update(dt);
                 // A dead wave is dropped in the same update that finishes it.
-                if (waveList[i].dead) waveList.RemoveAt(i);
+                if (waveList[i].dead) waveList.RemoveAt(i--);
             }
         }
 
