@@ -182,11 +182,11 @@ namespace GalaxyHopper
 			if (curFrame == frameMenu && ((FrameMenu)curFrame).wantsToQuit)
 			{
 				((FrameMenu)curFrame).wantsToQuit = false;
-				int lev  = ((FrameMenu)curFrame).selectedDiff;
-				int diff = ((FrameMenu)curFrame).selectedLev;
+				int diff = ((FrameMenu)curFrame).selectedDiff;
+				int lev  = ((FrameMenu)curFrame).selectedLev;
 
 				curFrame = frameGame;
-				((FrameGame)curFrame).loadLevel(lev, diff);
+				((FrameGame)curFrame).loadLevel(diff, lev);
 			}
 
 			if (curFrame == frameMenu && ((FrameMenu)curFrame).endGame)
