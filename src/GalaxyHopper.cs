@@ -122,9 +122,9 @@ namespace GalaxyHopper
 			this.Name = "GalaxyHopper";
 			this.Text = "GalaxyHopper";
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseUp);
-			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseDown);
-			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.Form1_MouseMove);
+			this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.GalaxyHopper_MouseUp);
+			this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.GalaxyHopper_MouseDown);
+			this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.GalaxyHopper_MouseMove);
 			this.ResumeLayout(false);
 		}
 		#endregion
@@ -256,19 +256,19 @@ namespace GalaxyHopper
 			DrawGLScene(dt);
 		}
 
-		private void Form1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void GalaxyHopper_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Touch points are mapped into the landscape space used for drawing: x = e.Y, y =
 			// Width - e.X.
 			curFrame.fingerDown(new Vector2(e.Y, Width - e.X));
 		}
 
-		private void Form1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void GalaxyHopper_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			curFrame.fingerMove(new Vector2(e.Y, Width - e.X));
 		}
 
-		private void Form1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void GalaxyHopper_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			curFrame.fingerUp(new Vector2(e.Y, Width - e.X));
 		}
