@@ -13,7 +13,7 @@ namespace GalaxyHopper {
 
         public static Boolean firstStart = false;
 
-        public static int tempCtr = 0;
+        public static int nextRockType = 0;
 
         /// <summary>
         /// The activation screen clears this only when the entered code passes the check.

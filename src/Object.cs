@@ -38,8 +38,8 @@ namespace GalaxyHopper
 
             // A shared counter makes consecutive objects cycle rockType through 0, 1 and 2,
             // whatever their type.
-            this.rockType = Globals.tempCtr;
-            Globals.tempCtr = (Globals.tempCtr + 1) % 3;
+            this.rockType = Globals.nextRockType;
+            Globals.nextRockType = (Globals.nextRockType + 1) % 3;
 
             if (t == ObjectType.ROCK)
             {
