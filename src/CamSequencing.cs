@@ -33,14 +33,14 @@ namespace GalaxyHopper
 
     class CamSequencer
     {
-        private List<CamSetting> l;
+        private List<CamSetting> settings;
         private CamSetting curSetting = new CamSetting(new Vector2(0.0f, 0.0f), 0.0f, 0.0f);
 
         public float stime;
 
         public CamSequencer()
         {
-            this.l = new List<CamSetting>();
+            this.settings = new List<CamSetting>();
         }
 
         /// <summary>
@@ -49,31 +49,31 @@ namespace GalaxyHopper
         /// </summary>
         public void addSetting(Vector2 focus, float zoom, float startTime)
         {
-            this.l.Add(new CamSetting(focus, zoom, startTime));
-            this.curSetting.copy(this.l[0]);
+            this.settings.Add(new CamSetting(focus, zoom, startTime));
+            this.curSetting.copy(this.settings[0]);
         }
 
-        public void update(float dtMs)
+        public void update(float dt)
         {
             // One unit of stime per 10 of dt.
-            this.stime += dtMs * 0.1f;
+            this.stime += dt * 0.1f;
 
             CamSetting s1 = null;
             CamSetting s2 = null;
             // Searches backwards for the latest keyframe already reached. Before the first one, or
             // once the last one is reached, the current setting stays as it was.
-            for (int i = l.Count - 1; i >= 0; i--)
+            for (int i = settings.Count - 1; i >= 0; i--)
             {
-                if (stime >= l[i].startTime)
+                if (stime >= settings[i].startTime)
                 {
-                    if (i == l.Count - 1)
+                    if (i == settings.Count - 1)
                     {
                         return;
                     }
                     else
                     {
-                        s1 = l[i];
-                        s2 = l[i + 1];
+                        s1 = settings[i];
+                        s2 = settings[i + 1];
                         break;
                     }
                 }
@@ -101,7 +101,7 @@ namespace GalaxyHopper
 
         public void clear()
         {
-            this.l.Clear();
+            this.settings.Clear();
         }
     }
 }

@@ -26,44 +26,44 @@ namespace GalaxyHopper
 
     class TextSequencer
     {
-        private List<TextSetting> l;
+        private List<TextSetting> settings;
         private TextSetting curText = new TextSetting("", 0.0f);
 
         public float stime;
 
         public TextSequencer()
         {
-            this.l = new List<TextSetting>();
+            this.settings = new List<TextSetting>();
         }
 
         public void addSetting(string text, float startTime)
         {
-            this.l.Add(new TextSetting(text, startTime));
+            this.settings.Add(new TextSetting(text, startTime));
             // Captions must be added in increasing startTime. Every add resets the current text to
             // the first caption.
-            this.curText.copy(this.l[0]);
+            this.curText.copy(this.settings[0]);
         }
 
-        public void update(float dtMs)
+        public void update(float dt)
         {
-            this.stime += dtMs * 0.1f;
+            this.stime += dt * 0.1f;
 
             TextSetting s1 = null;
             TextSetting s2 = null;
             // Before the first caption, or once the last one is reached, the current text and
             // alpha stay unchanged.
-            for (int i = l.Count - 1; i >= 0; i--)
+            for (int i = settings.Count - 1; i >= 0; i--)
             {
-                if (stime >= l[i].startTime)
+                if (stime >= settings[i].startTime)
                 {
-                    if (i == l.Count - 1)
+                    if (i == settings.Count - 1)
                     {
                         return;
                     }
                     else
                     {
-                        s1 = l[i];
-                        s2 = l[i + 1];
+                        s1 = settings[i];
+                        s2 = settings[i + 1];
                         break;
                     }
                 }
@@ -91,7 +91,7 @@ namespace GalaxyHopper
 
         public void clear()
         {
-            this.l.Clear();
+            this.settings.Clear();
         }
     }
 }
