@@ -311,9 +311,9 @@ namespace GalaxyHopper {
         /// is column 1, row 1, giving (482, 302).
         /// </summary>
         private void drawButton(int id, float alpha, Boolean hooked) {
-            int b = id / 4;
-            int a = id % 4;
-            Vector2 pos = new Vector2(370 + (a * 112), 190 + (b * 112));
+            int row = id / 4;
+            int column = id % 4;
+            Vector2 pos = new Vector2(370 + (column * 112), 190 + (row * 112));
             gl.Color4f(1, 1, 1, alpha);
             if (hooked)
                 OpenGL.drawImage(texBtnHooked, pos, 100, 100, 0);
@@ -330,9 +330,9 @@ namespace GalaxyHopper {
         /// nothing.
         /// </summary>
         private Boolean buttonHit(int id, Vector2 p) {
-            int b = id / 4;
-            int a = id % 4;
-            Vector2 pos = new Vector2(370 + (a * 112), 190 + (b * 112));
+            int row = id / 4;
+            int column = id % 4;
+            Vector2 pos = new Vector2(370 + (column * 112), 190 + (row * 112));
 
             if (p.x > pos.x - 50 && p.x < pos.x + 50 && p.y > pos.y - 50 && p.y < pos.y + 50)
                 return true;
@@ -341,9 +341,9 @@ namespace GalaxyHopper {
         }
 
         private Vector2 buttonPos(int id) {
-            int b = id / 4;
-            int a = id % 4;
-            return new Vector2(370 + (a * 112), 190 + (b * 112));
+            int row = id / 4;
+            int column = id % 4;
+            return new Vector2(370 + (column * 112), 190 + (row * 112));
         }
     }
 }
