@@ -88,7 +88,7 @@ namespace GalaxyHopper {
                 GCHandle previous = playing;
                 playing = GCHandle.Alloc(sound_bytes, GCHandleType.Pinned);
                 WCE_PlaySoundBytes(
-                  (byte[])sound_bytes,
+                  sound_bytes,
                   IntPtr.Zero,
                   (int)(Flags.SND_ASYNC |
                   Flags.SND_MEMORY));
