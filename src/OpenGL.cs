@@ -149,13 +149,13 @@ namespace GalaxyHopper
                             (short)(width * 0.5f), (short)(height * 0.5f) };
 
             // Texture coordinates follow the vertex order, so the whole texture is mapped once.
-            short[] t2 = { 0, 0, 1, 0, 0, 1, 1, 1 };
+            short[] texCoords = { 0, 0, 1, 0, 0, 1, 1, 1 };
 
             Native.gl.Translatef(pos.x, pos.y, 0.0f);
             Native.gl.Rotatef(angle, 0.0f, 0.0f, 1.0f);
 
             Native.gl.VertexPointer(2, Silvermoon.OpenGL.Native.glValueType.Short, 0, v);
-            Native.gl.TexCoordPointer(2, Silvermoon.OpenGL.Native.glValueType.Short, 0, t2);
+            Native.gl.TexCoordPointer(2, Silvermoon.OpenGL.Native.glValueType.Short, 0, texCoords);
             Native.gl.DrawArrays(Silvermoon.OpenGL.Native.PrimitiveType.TriangleStrip, 0, 4);
 
             Native.gl.Rotatef(-angle, 0.0f, 0.0f, 1.0f);
