@@ -6,7 +6,8 @@ using Xunit;
 namespace GalaxyHopper.Tests
 {
     /// <summary>
-    /// The rules, branches and error paths that the jobs rest on.
+    /// The rules and error paths under the screens: the code check, sliding, undo, the intro's
+    /// sequencers, the level store and the waves.
     /// </summary>
     public class RuleTests
     {

@@ -6,9 +6,10 @@ using Xunit;
 namespace GalaxyHopper.Tests
 {
     /// <summary>
-    /// One test a job of the program, each on the real form, started unlicensed.
+    /// Plays the game's screens on the real form, started unlicensed: activation, intro, menu,
+    /// levels, saving and quitting.
     /// </summary>
-    public class JobTests
+    public class PlayTests
     {
         static void key(Screen s, int column, int row)
         {
